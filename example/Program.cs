@@ -59,7 +59,7 @@ public static class Program
     // A typed line: clicks, then frames with the keys held. True once the game quits.
     public static bool Run(string line)
     {
-        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string[] words = line.Split();
         int frames = 1;
         foreach (string word in words)
         {

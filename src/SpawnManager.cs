@@ -10,8 +10,6 @@ public class SpawnManager : MonoBehaviour
     private float asteroidFallSpeed = -5f;
     void Start()
     {
-        // The repeat interval is fixed here, so later changes to spawnInterval do not change the
-        // spawn rate.
         InvokeRepeating("SpawnRandomAsteroid", startDelay, spawnInterval);
 
     }
@@ -43,6 +41,8 @@ public class SpawnManager : MonoBehaviour
 {
     // Each wave shortens the interval by half the wave number, never below one second.
     spawnInterval = Mathf.Max(1f, spawnInterval - wave * 0.5f); 
+    CancelInvoke("SpawnRandomAsteroid");
+    InvokeRepeating("SpawnRandomAsteroid", spawnInterval, spawnInterval);
     // The speed grows by half the wave number each wave: at wave 2 it goes from -5 to -6, at wave
     // 3 to -7.5.
     asteroidFallSpeed -= wave * 0.5f; 

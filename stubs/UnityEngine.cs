@@ -115,11 +115,14 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+        readonly Dictionary<string, IEnumerator> invokes = new();
 
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            StartCoroutine(Repeat(methodName, time, repeatRate));
+            StartCoroutine(invokes[methodName] = Repeat(methodName, time, repeatRate));
+
+        public void CancelInvoke(string methodName) => Engine.routines.Remove(invokes[methodName]);
 
         private IEnumerator Repeat(string methodName, float time, float repeatRate)
         {
@@ -148,7 +151,6 @@ namespace UnityEngine
 
     public static class Input
     {
-        // Set by the host: the arrow keys held, and whether Space went down in this frame.
         public static bool left, right, spaceDown;
         public static float GetAxis(string axisName) => axisName == "Horizontal" ? (right ? 1 : 0) - (left ? 1 : 0) : 0;
         public static bool GetKeyDown(KeyCode key) => key == KeyCode.Space && spaceDown;
@@ -183,7 +185,7 @@ namespace UnityEngine
         public static bool quit;
         internal static readonly HashSet<GameObject> doomed = new();
         internal static string next;
-        static readonly Dictionary<IEnumerator, (MonoBehaviour owner, double due)> routines = new();
+        internal static readonly Dictionary<IEnumerator, (MonoBehaviour owner, double due)> routines = new();
         static HashSet<(Collider2D, Collider2D)> touching = new();
         static double now;
 
@@ -194,7 +196,6 @@ namespace UnityEngine
             scenes[name]();
         }
 
-        // Runs a coroutine to its next yield; a WaitForSeconds counts scaled time.
         internal static void Resume(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine.MoveNext())
@@ -249,7 +250,7 @@ namespace UnityEngine
                 {
                     routines.Remove(routine);
                 }
-                else if (owner.gameObject.activeSelf && now >= due)
+                else if (owner.gameObject.activeSelf && now >= due && routines.ContainsKey(routine))
                 {
                     Resume(owner, routine);
                 }

@@ -110,7 +110,8 @@ public class JobTests
         Assert.Equal("1 19", Waves());
         Program.Run("1140");
         Assert.Equal("2 20", Waves());
-        Program.Run("62");
+        Program.Run("121");
+        Assert.Equal(5.4f, Newest("Asteroid").position.y, 3);
         Assert.Equal(-6f, Newest("Asteroid").GetComponent<Rigidbody2D>().velocity.y);
         Program.Run("1260");
         Assert.Equal(-7.5f, Newest("Asteroid").GetComponent<Rigidbody2D>().velocity.y);
