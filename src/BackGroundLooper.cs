@@ -20,7 +20,6 @@ public class BackGroundLooper : MonoBehaviour
     {
         // Only y jumps back to startPositionY; x and z keep their values, so with the defaults the
         // sprite cycles between -10 and 10.
-        Vector3 resetPosition = new Vector3(transform.position.x, startPositionY, transform.position.z);
-        transform.position = resetPosition;
+        transform.position = new Vector3(transform.position.x, startPositionY, transform.position.z);
     }
 }
